@@ -110,7 +110,7 @@ static void Show()
                 CinemachineVirtualCamera camera => "size " + Round(camera.m_Lens.OrthographicSize),
                 SurfaceEffector2D effector => "speed " + Round(effector.speed),
                 AudioSource { isPlaying: true } audio => "playing " + audio.clip?.name + ", volume " + Round(audio.volume),
-                ParticleSystem { isPlaying: true } particles => "particles " + particles.startColor,
+                ParticleSystem { isPlaying: true } particles => "particles" + (Equals(particles.startColor, default(ParticleSystem.MinMaxGradient)) ? "" : " " + particles.startColor),
                 Animator animator when animator.GetBool("IsDead") => "IsDead",
                 Renderer renderer => "texture offset " + renderer.material.mainTextureOffset,
                 _ => null,

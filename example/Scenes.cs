@@ -1,5 +1,6 @@
 // The build's scenes, in build order, each built in code from the game's own components with plain
 // values: the stand-in for the scene files that the Unity player loads.
+using Cinemachine;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -132,6 +133,90 @@ static class Scenes
 
     static void Level1()
     {
+        GameObject ground = Obj("Ground", tag: "Ground");
+        ground.AddComponent<Collider2D>();
+        ground.AddComponent<SurfaceEffector2D>().speed = 10f;
+        ground.AddComponent<Ground>();
+
+        GameObject dust = Obj("DustTrail");
+        dust.AddComponent<ParticleSystem>().startColor = new ParticleSystem.MinMaxGradient(new Color(0.6f, 0.5f, 0.4f), new Color(0.8f, 0.7f, 0.6f));
+        AudioSource slidingSound = Audio(dust, "Sliding");
+        DustTrail dustTrail = dust.AddComponent<DustTrail>().Set("normalColor1", new Color(0.6f, 0.5f, 0.4f)).Set("normalColor2", new Color(0.8f, 0.7f, 0.6f))
+            .Set("meagBoostColor1", new Color(0f, 0.6f, 1f)).Set("meagBoostColor2", new Color(0.6f, 0.9f, 1f));
+
+        GameObject megaBoostSlider = Obj("MegaBoostSlider", active: false);
+        GameObject player = Obj("Player", tag: "Player");
+        player.AddComponent<Rigidbody2D>();
+        player.AddComponent<Collider2D>();
+        Audio(player);
+        player.AddComponent<PlayerController>().Set("torqueAmount", 360f).Set("boostSpeed", 15f).Set("megaBoostSpeed", 25f)
+            .Set("normalSpeed", 10f).Set("slowSpeed", 5f).Set("jumpAmount", 8f).Set("megaJumpAmount", 12f)
+            .Set("megaBoostEffectTime", 3f).Set("megaBoostCooldownTime", 5f).Set("jumpedTooLateTime", 0.2f)
+            .Set("megaBoostActivatedSound", new AudioClip("MegaBoost")).Set("megaBoostReadySound", new AudioClip("MegaBoostReady"))
+            .Set("megaBoostActivateSoundVolume", 0.7f).Set("megaBoostReadySoundVolume", 0.7f)
+            .Set("megaBoostSlider", megaBoostSlider.AddComponent<Slider>()).Set("dustTrail", dustTrail);
+        player.AddComponent<FlipsController>().Set("flipSound", new AudioClip("Flip"));
+        player.AddComponent<AirTimeController>().Set("airTimeFinishSound", new AudioClip("AirTime"));
+        player.AddComponent<WheelieController>().Set("wheelieFinishSound", new AudioClip("Wheelie"));
+        GameObject body = Obj("Body", player);
+        body.AddComponent<Animator>();
+        body.AddComponent<PlayerDeath>();
+        GameObject head = Obj("Head", player);
+        head.AddComponent<Collider2D>().isTrigger = true;
+        Audio(head);
+        head.AddComponent<CrashDetector>().Set("secondsAfterLose", 1.5f).Set("crashSound", new AudioClip("Crash"))
+            .Set("crashhEffect", Obj("CrashEffect", head).AddComponent<ParticleSystem>());
+        foreach (string wheel in new[] { "BackWheel", "FrontWheel" })
+        {
+            GameObject detector = Obj(wheel, player, "Wheelie Detector");
+            detector.AddComponent<Collider2D>().isTrigger = true;
+            detector.AddComponent<WheelieDetector>();
+        }
+
+        GameObject jumpEffects = Obj("JumpEffects");
+        Audio(jumpEffects);
+        jumpEffects.AddComponent<JumpEffects>().Set("jumpEffect", jumpEffects.AddComponent<ParticleSystem>()).Set("jumpSound", new AudioClip("Jump"));
+        GameObject camera = Obj("Camera");
+        CinemachineVirtualCamera vcam = camera.AddComponent<CinemachineVirtualCamera>();
+        vcam.m_Lens.OrthographicSize = 5f;
+        camera.AddComponent<CameraController>().Set("vcam", vcam).Set("defaultDistance", 5f).Set("farDistance", 8f)
+            .Set("zoomLerpSpeedOut", 2f).Set("zoomLerpSpeedIn", 2f);
+
+        GameObject coinSound = Engine.Prefab(new GameObject("CoinSound"));
+        Audio(coinSound, "Coin").playOnAwake = true;
+        GameObject coins = Obj("Coins");
+        coins.AddComponent<CountCoins>();
+        foreach (string name in new[] { "Coin1", "Coin2", "Coin3", "RedCoin" })
+        {
+            GameObject coin = Obj(name, coins, "Coin");
+            coin.AddComponent<Collider2D>().isTrigger = true;
+            coin.AddComponent<Coin>().Set("coinSound", coinSound).Set("isRedCoin", name == "RedCoin");
+        }
+
+        GameObject finish = Obj("FinishLine");
+        finish.AddComponent<Collider2D>().isTrigger = true;
+        Audio(finish, "Finish");
+        finish.AddComponent<FinishLine>().Set("finishEffect", Obj("FinishEffect", finish).AddComponent<ParticleSystem>())
+            .Set("secondsAfterFinish", 2f).Set("scoreForFinish", 1000);
+        GameObject skipTrigger = Obj("SkipTrigger");
+        skipTrigger.AddComponent<Collider2D>().isTrigger = true;
+        skipTrigger.AddComponent<SkippedTheFinish>();
+
+        Text("Score").gameObject.AddComponent<ScoreText>().Set("flipScore", 100).Set("fakeFlipScore", 50).Set("wheelieScore", 100);
+        GameObject trick = Text("TrickText").gameObject;
+        trick.AddComponent<Animator>();
+        trick.AddComponent<TrickText>().Set("secForAirTimeSize3", 3).Set("secForAirTimeSize4", 5).Set("secForWheelieSize3", 3).Set("secForWheelieSize4", 5);
+        Obj("Timer").AddComponent<Timer>();
+        Requirements();
+        Loader();
+        Obj("LevelController").AddComponent<LevelController>()
+            .Set("pauseCanvas", Obj("PauseCanvas", active: false).AddComponent<Canvas>()).Set("audioSourceSlidingSound", slidingSound);
+        GameObject background = Obj("Background");
+        Renderer backgroundRenderer = background.AddComponent<Renderer>();
+        backgroundRenderer.material = new Material("Background");
+        background.AddComponent<BackgroundScroller>().Set("speed", 0.05f).Set("bgRend", backgroundRenderer);
+        Obj("Sky").AddComponent<SkyboxRotator>();
+        RenderSettings.skybox = new Material("Sky");
     }
 
     static void TutorialPage1()

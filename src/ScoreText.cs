@@ -1,7 +1,7 @@
 /*
  * Keeps the run's score and trick statistics and shows the score in a TextMeshPro text on the same
  * object. Trick sources call the Add methods as each trick ends; each adds points, updates totals
- * and bests, and most refresh the shown number. At the end of a run SavePlayerData reads the Timer
+ * and bests, and refreshes the shown number. At the end of a run SavePlayerData reads the Timer
  * unless the player died, rounds the times, packs everything into a SaveObject, stores it as the
  * last run and hands it to Records.
  */
@@ -103,20 +103,18 @@ public class ScoreText : MonoBehaviour
     }
 
 
-    /// <summary>
-    /// Coins change the score without refreshing the text; the new total appears at the next call
-    /// that does refresh it.
-    /// </summary>
     public void AddCoin()
     {
         totalCoins++;
         score += coinScore;
+        UpdateScore();
     }
 
     public void AddRedCoin()
     {
         totalRedCoins++;
         score += redCoinScore;
+        UpdateScore();
     }
 
     public void AddFinishLineScore(int scoreToAdd)
