@@ -47,15 +47,12 @@ static void Command(string[] words)
             object[] args = parameters.Length == 0 ? [] : [Convert.ChangeType(words[2], parameters[0].ParameterType, CultureInfo.InvariantCulture)];
             Engine.Call(button, method.Name, args);
             break;
-        case "press":
+        case "press" or "release":
             (MonoBehaviour input, MethodInfo handler) = Find(words[1]);
-            float value = words.Length > 2 ? float.Parse(words[2], CultureInfo.InvariantCulture) : 1f;
-            Engine.Call(input, handler.Name, new InputAction.CallbackContext(InputActionPhase.Started, value));
-            Engine.Call(input, handler.Name, new InputAction.CallbackContext(InputActionPhase.Performed, value));
-            break;
-        case "release":
-            (MonoBehaviour released, MethodInfo releaseHandler) = Find(words[1]);
-            Engine.Call(released, releaseHandler.Name, new InputAction.CallbackContext(InputActionPhase.Canceled, 0f));
+            bool press = words[0] == "press";
+            float value = !press ? 0f : words.Length > 2 ? float.Parse(words[2], CultureInfo.InvariantCulture) : 1f;
+            foreach (InputActionPhase phase in press ? [InputActionPhase.Started, InputActionPhase.Performed] : new[] { InputActionPhase.Canceled })
+                Engine.Call(input, handler.Name, new InputAction.CallbackContext(phase, value));
             break;
         case "choose":
             GameObject menu = Named(words[1]);
