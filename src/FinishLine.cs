@@ -8,6 +8,7 @@ public class FinishLine : MonoBehaviour
 
     ScoreText scoreText;
     LevelLoader levelLoader;
+    bool hasFinished;
 
     // Start is called before the first frame update
     void Start()
@@ -18,8 +19,9 @@ public class FinishLine : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D other)
     {
-        if (other.tag == "Player")
+        if (other.tag == "Player" && !hasFinished)
         {
+            hasFinished = true;
             finishEffect.Play();
             GetComponent<AudioSource>().Play();
             scoreText.AddFinishLineScore(scoreForFinish);

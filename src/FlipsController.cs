@@ -19,7 +19,7 @@ public class FlipsController : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        lastRotation = transform.rotation.z;
+        lastRotation = transform.rotation.eulerAngles.z;
         scoreText = FindObjectOfType<ScoreText>();
         trickText = FindObjectOfType<TrickText>();
         audioSource = GetComponent<AudioSource>();

@@ -156,9 +156,9 @@ public class Level1Tests
     [Fact]
     public void FinishSavesTheRunAndShowsItInTheRecords()
     {
-        GameRun run = Ride(new SaveObject { bestScore = 500, totalFlips = 3 }, "enter Player Coin2", "wait 1", "enter Player FinishLine", "show", "wait 2", "show");
+        GameRun run = Ride(new SaveObject { bestScore = 500, totalFlips = 3 }, "enter Player Coin2", "wait 1", "enter Player FinishLine", "enter Player FinishLine", "show", "wait 2", "show");
 
-        Assert.Contains("effect: FinishEffect\nsound: Finish (FinishLine)", run.Output);
+        Assert.Single(Regex.Matches(run.Output, @"effect: FinishEffect\nsound: Finish \(FinishLine\)"));
         Assert.Contains("Score: \"1500\"", run.Shows[0]);
         Assert.Equal("Records", run.Loads[^1]);
         Assert.Contains("TotalFlips: \"3\"\nTotalFlipsLastRun: \"0\"", run.Shows[1]);
