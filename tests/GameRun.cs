@@ -15,6 +15,9 @@ class GameRun
     /// <summary>What each show printed, in order.</summary>
     public string[] Shows => Output.Split("Screen: ").Skip(1).ToArray();
 
+    /// <summary>How many times the output holds text.</summary>
+    public int Count(string text) => Output.Split(text).Length - 1;
+
     /// <summary>The scenes loaded, in order.</summary>
     public string[] Loads => Output.Split('\n').Where(l => l.StartsWith("== ")).Select(l => l[3..]).ToArray();
 

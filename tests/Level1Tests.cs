@@ -42,7 +42,7 @@ public class Level1Tests
         GameRun fake = Ride(new SaveObject(), "leave Player Ground", "press PlayerController.RotatePlayer -1", "wait 1",
             "press PlayerController.RotatePlayer 2", "wait 1", "release PlayerController.RotatePlayer", "wait 0.6", "touch Player Ground", "show");
 
-        Assert.Equal(2, twice.Output.Split("sound: Flip (Player)").Length - 1);
+        Assert.Equal(2, twice.Count("sound: Flip (Player)"));
         Assert.Contains("Score: \"200\"\nTrickText: \"\"", twice.Shows[0]);
         Assert.Contains("Score: \"300\"\nTrickText: \"Double Flip\"", twice.Shows[1]);
         Assert.Contains("Score: \"50\"\nTrickText: \"Fake Flip!\"", fake.Shows[0]);
@@ -108,8 +108,8 @@ public class Level1Tests
         Assert.Contains("Ground: speed 10", run.Shows[3]);
         Assert.Contains("MegaBoostSlider: slider 1", run.Shows[3]);
         Assert.Contains("Ground: speed 25", run.Shows[4]);
-        Assert.Equal(2, run.Output.Split("sound: MegaBoost (Player)").Length - 1);
-        Assert.Single(run.Output.Split("sound: MegaBoostReady (Player)").Skip(1));
+        Assert.Equal(2, run.Count("sound: MegaBoost (Player)"));
+        Assert.Equal(1, run.Count("sound: MegaBoostReady (Player)"));
         Assert.DoesNotContain("MegaBoostSlider", locked.Shows[0]);
         Assert.Contains("Ground: speed 10", locked.Shows[0]);
     }
@@ -147,7 +147,7 @@ public class Level1Tests
         Assert.Contains("Body: IsDead", run.Shows[1]);
         Assert.Contains("CrashEffect: particles", run.Shows[1]);
         Assert.Contains("Ground: speed 10", run.Shows[1]);
-        Assert.Equal(3, run.Output.Split("sound: Crash (Head)").Length - 1);
+        Assert.Equal(3, run.Count("sound: Crash (Head)"));
         Assert.Equal("Records", run.Loads[^1]);
         Assert.Equal(1000000f, SaveManager.LoadLastRun().shortestTime);
         Assert.True(GameRun.Record(1).diedThree);
@@ -158,7 +158,7 @@ public class Level1Tests
     {
         GameRun run = Ride(new SaveObject { bestScore = 500, totalFlips = 3 }, "enter Player Coin2", "wait 1", "enter Player FinishLine", "enter Player FinishLine", "show", "wait 2", "show");
 
-        Assert.Single(Regex.Matches(run.Output, @"effect: FinishEffect\nsound: Finish \(FinishLine\)"));
+        Assert.Equal(1, run.Count("effect: FinishEffect\nsound: Finish (FinishLine)"));
         Assert.Contains("Score: \"1500\"", run.Shows[0]);
         Assert.Equal("Records", run.Loads[^1]);
         Assert.Contains("TotalFlips: \"3\"\nTotalFlipsLastRun: \"0\"", run.Shows[1]);

@@ -16,7 +16,7 @@ public class ScreenTests
         Assert.Contains("Music: playing Theme, volume 0.3", run.Shows[0]);
         Assert.Contains("Main Menu\nMusic: playing Theme, volume 0.15", run.Shows[1]);
         Assert.Contains("Music: playing Theme, volume 0.3", run.Shows[2]);
-        Assert.Single(run.Output.Split("sound: Theme").Skip(1));
+        Assert.Equal(1, run.Count("sound: Theme"));
     }
 
     [Fact]
