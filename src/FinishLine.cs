@@ -26,11 +26,11 @@ public class FinishLine : MonoBehaviour
             GetComponent<AudioSource>().Play();
             scoreText.AddFinishLineScore(scoreForFinish);
             scoreText.SavePlayerData();
-            Invoke("ReloadScene", secondsAfterFinish);
+            Invoke("LoadRecordsScene", secondsAfterFinish);
         }
     }
 
-    void ReloadScene()
+    void LoadRecordsScene()
     {
         levelLoader.LoadRecordsScene();
     }
