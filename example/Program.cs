@@ -24,7 +24,7 @@ while (!Engine.HasQuit && (line = Console.ReadLine()) != null)
     {
         if (words[0] == "wait")
         {
-            for (int frames = (int)MathF.Round(float.Parse(words[1], CultureInfo.InvariantCulture) * 60); frames > 0 && !Engine.HasQuit; frames--)
+            for (int frames = (int)MathF.Round(float.Parse(words[1], CultureInfo.InvariantCulture) / Frame); frames > 0 && !Engine.HasQuit; frames--)
                 Engine.Step(Frame);
             continue;
         }
