@@ -162,14 +162,14 @@ static class Scenes
         body.AddComponent<Animator>();
         body.AddComponent<PlayerDeath>();
         GameObject head = Obj("Head", player);
-        head.AddComponent<Collider2D>().isTrigger = true;
+        head.AddComponent<Collider2D>();
         Audio(head);
         head.AddComponent<CrashDetector>().Set("secondsAfterLose", 1.5f).Set("crashSound", new AudioClip("Crash"))
             .Set("crashhEffect", Obj("CrashEffect", head).AddComponent<ParticleSystem>());
         foreach (string wheel in new[] { "BackWheel", "FrontWheel" })
         {
             GameObject detector = Obj(wheel, player, "Wheelie Detector");
-            detector.AddComponent<Collider2D>().isTrigger = true;
+            detector.AddComponent<Collider2D>();
             detector.AddComponent<WheelieDetector>();
         }
 
@@ -189,17 +189,17 @@ static class Scenes
         foreach (string name in new[] { "Coin1", "Coin2", "Coin3", "RedCoin" })
         {
             GameObject coin = Obj(name, coins, "Coin");
-            coin.AddComponent<Collider2D>().isTrigger = true;
+            coin.AddComponent<Collider2D>();
             coin.AddComponent<Coin>().Set("coinSound", coinSound).Set("isRedCoin", name == "RedCoin");
         }
 
         GameObject finish = Obj("FinishLine");
-        finish.AddComponent<Collider2D>().isTrigger = true;
+        finish.AddComponent<Collider2D>();
         Audio(finish, "Finish");
         finish.AddComponent<FinishLine>().Set("finishEffect", Obj("FinishEffect", finish).AddComponent<ParticleSystem>())
             .Set("secondsAfterFinish", 2f).Set("scoreForFinish", 1000);
         GameObject skipTrigger = Obj("SkipTrigger");
-        skipTrigger.AddComponent<Collider2D>().isTrigger = true;
+        skipTrigger.AddComponent<Collider2D>();
         skipTrigger.AddComponent<SkippedTheFinish>();
 
         Text("Score").gameObject.AddComponent<ScoreText>().Set("flipScore", 100).Set("fakeFlipScore", 50).Set("wheelieScore", 100);

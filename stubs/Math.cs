@@ -18,7 +18,6 @@ namespace UnityEngine
 
         public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
         public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
-        public static Vector2 operator /(Vector2 a, float d) => new Vector2(a.x / d, a.y / d);
 
         public override string ToString() => "(" + Mathf.Round(x * 100) / 100 + ", " + Mathf.Round(y * 100) / 100 + ")";
     }
@@ -45,8 +44,6 @@ namespace UnityEngine
         public static Quaternion Euler(float x, float y, float z) => new Quaternion { angle = (z % 360f + 360f) % 360f };
 
         public Vector3 eulerAngles => new Vector3(0f, 0f, angle);
-        public float z => MathF.Sin(angle * MathF.PI / 360f);
-        public float w => MathF.Cos(angle * MathF.PI / 360f);
     }
 
     public struct Color

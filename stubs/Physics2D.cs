@@ -10,18 +10,14 @@ namespace UnityEngine
         public Vector2 velocity;
         /// <summary>Degrees per second; each frame turns the object by it.</summary>
         public float angularVelocity;
-        public float mass = 1f;
 
         public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force) =>
-            velocity += mode == ForceMode2D.Impulse ? force / mass : force * Time.deltaTime / mass;
+            velocity += mode == ForceMode2D.Impulse ? force : force * Time.deltaTime;
 
         public void AddTorque(float torque) => angularVelocity += torque;
     }
 
-    public class Collider2D : Component
-    {
-        public bool isTrigger;
-    }
+    public class Collider2D : Component { }
 
     public class Collision2D
     {
