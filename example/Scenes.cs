@@ -45,6 +45,9 @@ static class Scenes
         return source;
     }
 
+    /// <summary>An object's name from the field it fills: the field's name, capitalised.</summary>
+    static string ObjectName(string field) => char.ToUpper(field[0]) + field[1..];
+
     static LevelLoader Loader() => Obj("LevelLoader").AddComponent<LevelLoader>();
 
     static void Notice() =>
@@ -126,7 +129,7 @@ static class Scenes
     {
         RecordsPage page = Obj("RecordsPage").AddComponent<RecordsPage>();
         foreach (string field in new[] { "totalFlips", "bestFlips", "totalWheelie", "bestWheelie", "totalAirtime", "bestAirtime", "bestScore", "coins", "redCoins" })
-            page.Set(field, Text(char.ToUpper(field[0]) + field[1..])).Set(field + "LastRun", Text(char.ToUpper(field[0]) + field[1..] + "LastRun"));
+            page.Set(field, Text(ObjectName(field))).Set(field + "LastRun", Text(ObjectName(field) + "LastRun"));
         Notice();
         Loader();
     }
@@ -139,9 +142,10 @@ static class Scenes
         ground.AddComponent<Ground>();
 
         GameObject dust = Obj("DustTrail");
-        dust.AddComponent<ParticleSystem>().startColor = new ParticleSystem.MinMaxGradient(new Color(0.6f, 0.5f, 0.4f), new Color(0.8f, 0.7f, 0.6f));
+        Color dustColor1 = new Color(0.6f, 0.5f, 0.4f), dustColor2 = new Color(0.8f, 0.7f, 0.6f);
+        dust.AddComponent<ParticleSystem>().startColor = new ParticleSystem.MinMaxGradient(dustColor1, dustColor2);
         AudioSource slidingSound = Audio(dust, "Sliding");
-        DustTrail dustTrail = dust.AddComponent<DustTrail>().Set("normalColor1", new Color(0.6f, 0.5f, 0.4f)).Set("normalColor2", new Color(0.8f, 0.7f, 0.6f))
+        DustTrail dustTrail = dust.AddComponent<DustTrail>().Set("normalColor1", dustColor1).Set("normalColor2", dustColor2)
             .Set("meagBoostColor1", new Color(0f, 0.6f, 1f)).Set("meagBoostColor2", new Color(0.6f, 0.9f, 1f));
 
         GameObject megaBoostSlider = Obj("MegaBoostSlider", active: false);
@@ -226,7 +230,7 @@ static class Scenes
             ("wheelieTile", "Wheelie: lift one wheel"), ("jumpTile", "Jump"), ("airtimeTile", "Air time: both wheels up"),
             ("airJumpTile", "Air jump: jump once in the air"), ("doubleJumpTile", "Double jump: jump twice in the air"),
             ("megaJumpTile", "Mega jump: jumps go higher"), ("megaBoostTile", "Mega boost: a burst of speed"), ("level2Tile", "Level 2") })
-            page.Set(field, Text(char.ToUpper(field[0]) + field[1..], text, active: false).gameObject);
+            page.Set(field, Text(ObjectName(field), text, active: false).gameObject);
         Loader();
     }
 
